@@ -75,9 +75,8 @@ public static class PrefabsSetup
 	{
 		Assembly execAssembly = Assembly.GetExecutingAssembly();
 		string? resourceName = execAssembly.GetManifestResourceNames().Single(str => str.EndsWith(filename));
-		using Stream? stream = execAssembly.GetManifestResourceStream(resourceName ?? string.Empty);
-		// The stream is disposed when this method returns, so the bundle must be fully read from
-		// it here.
+		// The bundle reads its assets from the stream when they are loaded, so it stays open.
+		Stream? stream = execAssembly.GetManifestResourceStream(resourceName ?? string.Empty);
 		return AssetBundle.LoadFromStream(stream);
 	}
 }

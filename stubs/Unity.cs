@@ -84,13 +84,29 @@ public class Shader : Object
 
 public class AssetBundle : Object
 {
-	private readonly Dictionary<string, GameObject> _assets = new();
+	private readonly Stream _stream;
+	private readonly Dictionary<string, GameObject> _loaded = new();
 
-	public static AssetBundle LoadFromStream(Stream stream)
+	private AssetBundle(Stream stream)
 	{
-		AssetBundle bundle = new();
+		_stream = stream;
+	}
+
+	/// <summary>As in Unity, each asset is read from the stream when it is first loaded, so the stream must stay open.</summary>
+	public static AssetBundle LoadFromStream(Stream stream) => new(stream);
+
+	public T LoadAsset<T>(string name) where T : Object
+	{
+		if (!_loaded.TryGetValue(name, out GameObject loaded)) _loaded[name] = loaded = ReadAsset(name);
+		return loaded as T;
+	}
+
+	private GameObject ReadAsset(string name)
+	{
+		Dictionary<string, GameObject> assets = new();
 		GameObject asset = null;
-		using StreamReader reader = new(stream);
+		_stream.Position = 0;
+		using StreamReader reader = new(_stream, leaveOpen: true);
 		for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
 		{
 			string[] parts = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -102,10 +118,8 @@ public class AssetBundle : Object
 				if (component is Renderer renderer) renderer.sharedMaterials = part[1].Split(',').Select(shader => new Material { name = shader, shader = new Shader { name = shader } }).ToArray();
 			}
 			if (line.StartsWith('\t')) asset.AddChild(gameObject);
-			else bundle._assets[gameObject.name] = asset = gameObject;
+			else assets[gameObject.name] = asset = gameObject;
 		}
-		return bundle;
+		return assets.GetValueOrDefault(name);
 	}
-
-	public T LoadAsset<T>(string name) where T : Object => _assets.TryGetValue(name, out GameObject asset) ? asset as T : null;
 }
