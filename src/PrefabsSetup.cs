@@ -74,9 +74,9 @@ public static class PrefabsSetup
 	private static AssetBundle GetAssetBundleFromResources(string filename)
 	{
 		Assembly execAssembly = Assembly.GetExecutingAssembly();
-		string? resourceName = execAssembly.GetManifestResourceNames().Single(str => str.EndsWith(filename));
+		string resourceName = execAssembly.GetManifestResourceNames().Single(str => str.EndsWith(filename));
 		// The bundle reads its assets from the stream when they are loaded, so it stays open.
-		Stream? stream = execAssembly.GetManifestResourceStream(resourceName ?? string.Empty);
+		Stream? stream = execAssembly.GetManifestResourceStream(resourceName);
 		return AssetBundle.LoadFromStream(stream);
 	}
 }
